@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace JoinDomain.Tests
+{
+    public class Form1Tests : FormTest
+    {
+        [Fact]
+        public void FirstStartCreatesSettingsWithDefaultOU()
+        {
+            Start(null);
+
+            Assert.True(File.Exists(SettingsPath));
+            Assert.Equal(new object[] { "Default" }, ((ComboBox)Field("cmbOU")).Items.Cast<object>());
+        }
+
+        [Fact]
+        public void SettingsFillOUListDomainAndPassword()
+        {
+            Crypto_Actions crypt = new Crypto_Actions();
+            Start("<Settings_Root><Account_Settings><machine_key>" + crypt.encryptString("Secret1", crypt.sKey) + "</machine_key></Account_Settings>"
+                + "<AD_Settings><default_domain>corp.example.com</default_domain><Move_To>"
+                + "<OU Name='Sales'><Dest>OU=Sales,DC=corp,DC=example,DC=com</Dest></OU>"
+                + "<OU Name='Servers'><Dest>OU=Servers,DC=corp,DC=example,DC=com</Dest></OU></Move_To></AD_Settings></Settings_Root>");
+
+            Assert.Equal(new object[] { "Sales", "Servers" }, ((ComboBox)Field("cmbOU")).Items.Cast<object>().OrderBy(ou => ou));
+            Assert.Equal("corp.example.com", Field("txtDomain").Text);
+            Assert.Equal("Secret1", Field("txtAdminPwd").Text);
+        }
+
+        [Fact]
+        public void PingTellsAliveOrNotResponding()
+        {
+            Start(null);
+
+            Field("txtComputer").Text = "localhost";
+            string alive = Assert.Single(Click("btnPing"));
+            Assert.Contains("127.0.0.1", alive);
+            Assert.Contains("Name: localhost", alive);
+
+            Field("txtComputer").Text = "no-such-pc.invalid";
+            Assert.Equal(new[] { "no-such-pc.invalid is not responding" }, Click("btnPing"));
+        }
+
+        [Fact]
+        public void EncryptGivesTheMachineKeyOfThePassword()
+        {
+            Start(null);
+
+            Field("txtAdminPwd").Text = "Secret1";
+            Click("btnEncrypt");
+
+            Crypto_Actions crypt = new Crypto_Actions();
+            Assert.Equal("Secret1", crypt.decryptString(Field("txtMachineKey").Text, crypt.sKey));
+        }
+    }
+}
