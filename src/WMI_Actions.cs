@@ -247,7 +247,7 @@ namespace JoinDomain
                     {
                         MessageBox.Show("computer GetDirectoryEntry():" + result.Path + "\ncomputer path: " + result.Path);
                         DirectoryEntry computer = new DirectoryEntry(result.Path);
-                        startDE.Children.Remove(computer);
+                        computer.Parent.Children.Remove(computer);
                     }
                 }
             }

@@ -19,15 +19,11 @@ namespace JoinDomain.Tests
         [Fact]
         public void SettingsFillOUListDomainAndPassword()
         {
-            Crypto_Actions crypt = new Crypto_Actions();
-            Start("<Settings_Root><Account_Settings><machine_key>" + crypt.encryptString("Secret1", crypt.sKey) + "</machine_key></Account_Settings>"
-                + "<AD_Settings><default_domain>corp.example.com</default_domain><Move_To>"
-                + "<OU Name='Sales'><Dest>OU=Sales,DC=corp,DC=example,DC=com</Dest></OU>"
-                + "<OU Name='Servers'><Dest>OU=Servers,DC=corp,DC=example,DC=com</Dest></OU></Move_To></AD_Settings></Settings_Root>");
+            Start(StandInSettings);
 
-            Assert.Equal(new object[] { "Sales", "Servers" }, ((ComboBox)Field("cmbOU")).Items.Cast<object>().OrderBy(ou => ou));
+            Assert.Equal(new object[] { "Servers", "Workstations" }, ((ComboBox)Field("cmbOU")).Items.Cast<object>().OrderBy(ou => ou));
             Assert.Equal("corp.example.com", Field("txtDomain").Text);
-            Assert.Equal("Secret1", Field("txtAdminPwd").Text);
+            Assert.Equal("LocalAdmin1", Field("txtAdminPwd").Text);
         }
 
         [Fact]

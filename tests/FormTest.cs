@@ -15,6 +15,7 @@ namespace JoinDomain.Tests
     public abstract class FormTest : IDisposable
     {
         protected static readonly string SettingsPath = Path.Combine(Application.StartupPath, "Settings.xml");
+        protected static readonly string StandInSettings = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Settings.xml"));
         protected Form1 form;
 
         protected void Start(string settings)
