@@ -10,7 +10,7 @@ namespace JoinDomain.Tests
     public class StandInTests : FormTest
     {
         private const string Computers = ",CN=Computers,DC=corp,DC=example,DC=com";
-        private readonly string network = Path.GetTempFileName();
+        private readonly string network = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "network.copy.xml");
 
         public StandInTests()
         {
