@@ -38,9 +38,10 @@ namespace System.DirectoryServices
         public void MoveTo(DirectoryEntry newParent, string newName)
         {
             XmlDocument doc = Network.Load();
-            Element(doc, DN).SetAttribute("distinguishedName", newName + "," + newParent.DN);
+            string newDN = newName + "," + newParent.DN;
+            Element(doc, DN).SetAttribute("distinguishedName", newDN);
             Network.Save(doc);
-            DN = newName + "," + newParent.DN;
+            DN = newDN;
         }
 
         public void Rename(string newName) => MoveTo(Parent, newName);
