@@ -74,9 +74,9 @@ namespace JoinDomain
 
                 return DecryptedData;
 
-            } catch (Exception etemp)
+            } catch (Exception)
             {
-                return etemp.Message;
+                return String.Empty;
             }
         }
     }

@@ -37,16 +37,7 @@ namespace JoinDomain
         private void btnPing_Click(object sender, EventArgs e)
         {
             Ping_Actions pingAction = new Ping_Actions();
-            bool alive = false;
-            try
-            {
-                alive = pingAction.chkForLife(txtComputer.Text);
-            }
-            catch (Exception)
-            {
-            }
-
-            if (alive)
+            if (pingAction.chkForLife(txtComputer.Text))
             {
                 string ipAddress = pingAction.cvtNameToIp(txtComputer.Text);
                 MessageBox.Show(txtComputer.Text + " is alive\nIP address: " + ipAddress + "\nName: " + pingAction.cvtIpToName(ipAddress));

@@ -15,10 +15,14 @@ namespace JoinDomain
             string data = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
             byte[] buffer = Encoding.ASCII.GetBytes(data);
             int timeout = 120;
-            PingReply reply = ping.Send(PC, timeout, buffer, pingOptions);
-            if (reply.Status == IPStatus.Success)
+            try{
+                PingReply reply = ping.Send(PC, timeout, buffer, pingOptions);
+                if (reply.Status == IPStatus.Success)
+                {
+                    return true;
+                }
+            }catch(Exception)
             {
-                return true;
             }
             return false;
         }
@@ -56,11 +60,15 @@ namespace JoinDomain
             string data = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
             byte[] buffer = Encoding.ASCII.GetBytes(data);
             int timeout = 120;
-            PingReply reply = ping.Send(address, timeout, buffer, pingOptions);
-            if (reply.Status == IPStatus.Success)
+            try{
+                PingReply reply = ping.Send(address, timeout, buffer, pingOptions);
+                if (reply.Status == IPStatus.Success)
+                {
+                    returnAddr = reply.Address.ToString();
+                    returnString = Dns.GetHostEntry(returnAddr).HostName;
+                }
+            }catch(Exception)
             {
-                returnAddr = reply.Address.ToString();
-                returnString = Dns.GetHostEntry(returnAddr).HostName;
             }
             result = returnString.Split('.');
             return result[0];

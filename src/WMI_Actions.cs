@@ -78,11 +78,11 @@ namespace JoinDomain
 
                 ManagementScope Scope = new ManagementScope(tempScope, scopeOptions);
 
-                Match ipAddress = Regex.Match(Computer, "[0-9].[0-9].[0-9].[0-9]");
+                Match ipAddress = Regex.Match(Computer, "^[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}$");
 
                 if (ipAddress.Value != "")
                 {
-                    oQuery = "SELECT * FROM Win32_NetworkAdapterConfiguration WHERE IPAddress = '" + escapeWql(Computer) + "'";
+                    oQuery = "SELECT * FROM Win32_ComputerSystem";
                 }
                 else
                 {
@@ -148,11 +148,14 @@ namespace JoinDomain
                 {
                     MessageBox.Show("Could not locate " + Computer + " - Please be sure that you have entered the correct system name.");
                 }
-
-                if (ex.Message.Contains("0x80070005"))
+                else if (ex.Message.Contains("0x80070005"))
                 {
                     MessageBox.Show("Access to PC refused! Please try a different 'Administrator' password.");
                     CompPwd = "";
+                }
+                else
+                {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -168,7 +171,7 @@ namespace JoinDomain
             {
                 object[] parameters;
 
-                parameters = new object[]{value};
+                parameters = new object[]{null, null, value};
                 string oQuery = String.Empty;
                 String tempScope = "\\\\" + Computer + "\\root\\cimv2";
                 ConnectionOptions scopeOptions = new ConnectionOptions();
@@ -181,11 +184,11 @@ namespace JoinDomain
 
                 ManagementScope Scope = new ManagementScope(tempScope, scopeOptions);
 
-                Match ipAddress = Regex.Match(Computer, "[0-9].[0-9].[0-9].[0-9]");
+                Match ipAddress = Regex.Match(Computer, "^[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}$");
 
                 if (ipAddress.Value != "")
                 {
-                    oQuery = "SELECT * FROM Win32_NetworkAdapterConfiguration WHERE IPAddress = '" + escapeWql(Computer) + "'";
+                    oQuery = "SELECT * FROM Win32_ComputerSystem";
                 }
                 else
                 {
@@ -200,6 +203,10 @@ namespace JoinDomain
                     object Result = WmiClass.InvokeMethod("UnjoinDomainOrWorkgroup", parameters);
 
                     Int32 WMIReturn = Convert.ToInt32(Result); 
+                    if (WMIReturn != 0)
+                    {
+                        MessageBox.Show("Could not unjoin " + Computer + " - error " + WMIReturn);
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -208,30 +215,45 @@ namespace JoinDomain
                 {
                     MessageBox.Show("Could not locate " + Computer + " - Please be sure that you have entered the correct system name.");
                 }
-
-                if (ex.Message.Contains("0x80070005"))
+                else if (ex.Message.Contains("0x80070005"))
                 {
                     MessageBox.Show("Access to PC refused! Please try a different 'Administrator' password.");
                     CompPwd = "";
+                }
+                else
+                {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
 
         public void wmiReboot(string Computer, string CompPwd)
         {
-            ConnectionOptions options = new ConnectionOptions();
-            options.Username = Computer + "\\administrator";
-            options.Password = CompPwd;
-
-            ManagementScope scope = new ManagementScope("\\\\" + Computer + "\\root\\cimv2", options);
-            ObjectQuery query = new ObjectQuery("SELECT * FROM Win32_OperatingSystem");
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
-            ManagementObjectCollection queryCollection = searcher.Get();
-            foreach (ManagementObject mObj in queryCollection)
+            try
             {
-                string[] ParamList = new string[1]{""};
-                mObj.InvokeMethod("Reboot", ParamList);
-            } 
+                ConnectionOptions options = new ConnectionOptions();
+                options.EnablePrivileges = true;
+                options.Username = Computer + "\\administrator";
+                options.Password = CompPwd;
+
+                ManagementScope scope = new ManagementScope("\\\\" + Computer + "\\root\\cimv2", options);
+                ObjectQuery query = new ObjectQuery("SELECT * FROM Win32_OperatingSystem");
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
+                ManagementObjectCollection queryCollection = searcher.Get();
+                foreach (ManagementObject mObj in queryCollection)
+                {
+                    string[] ParamList = new string[1]{""};
+                    Int32 WMIReturn = Convert.ToInt32(mObj.InvokeMethod("Reboot", ParamList));
+                    if (WMIReturn != 0)
+                    {
+                        MessageBox.Show("Could not reboot " + Computer + " - error " + WMIReturn);
+                    }
+                } 
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         public void removeFromAD(string Computer, string Domain)

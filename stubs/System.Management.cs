@@ -68,10 +68,11 @@ namespace System.Management
             }
 
             List<ManagementObject> found = new List<ManagementObject>();
+            string className = Regex.Match(query.QueryString, @"FROM (\w+)").Groups[1].Value;
             Match where = Regex.Match(query.QueryString, @" WHERE (\w+) = '(.*)'$");
             if (!where.Success || String.Equals(pc.GetAttribute(where.Groups[1].Value), Regex.Replace(where.Groups[2].Value, @"\\(.)", "$1"), StringComparison.OrdinalIgnoreCase))
             {
-                found.Add(new ManagementObject(pc.GetAttribute("Name")));
+                found.Add(new ManagementObject(pc.GetAttribute("Name"), className, scope.Options.EnablePrivileges));
             }
             return new ManagementObjectCollection(found);
         }
@@ -86,9 +87,15 @@ namespace System.Management
 
     public class ManagementObject
     {
-        private string computer;
+        private string computer, className;
+        private bool enablePrivileges;
 
-        internal ManagementObject(string computer) => this.computer = computer;
+        internal ManagementObject(string computer, string className, bool enablePrivileges)
+        {
+            this.computer = computer;
+            this.className = className;
+            this.enablePrivileges = enablePrivileges;
+        }
 
         // Returns the method's return value, as WMI does: 0 on success, else a Win32 error code.
         public object InvokeMethod(string methodName, object[] args)
@@ -96,18 +103,22 @@ namespace System.Management
             XmlDocument doc = Network.Load();
             XmlElement pc = Network.Find(doc, "/Network/PC", "Name", computer);
             uint result = 0;
-            switch (methodName)
+            switch (className + "." + methodName)
             {
-                case "JoinDomainOrWorkgroup":
+                case "Win32_ComputerSystem.JoinDomainOrWorkgroup":
                     result = Join(doc, pc, (string)args[0], (string)args[1], (string)args[2], Convert.ToUInt32(args[4]));
                     break;
-                case "UnjoinDomainOrWorkgroup":
+                case "Win32_ComputerSystem.UnjoinDomainOrWorkgroup":
+                    _ = (string)args[0]; // Password: another type is a type mismatch
                     result = pc.GetAttribute("Domain") == String.Empty ? 2692u : 0u;
                     pc.SetAttribute("Domain", String.Empty);
                     break;
-                case "Reboot":
+                case "Win32_OperatingSystem.Reboot":
+                    result = enablePrivileges ? 0u : 1314u; // 1314: a required privilege is not held
                     pc.SetAttribute("Reboots", (Int32.Parse(pc.GetAttribute("Reboots")) + 1).ToString());
                     break;
+                default:
+                    throw new COMException("Not found", unchecked((int)0x80041002));
             }
             if (result == 0)
             {

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -38,6 +39,7 @@ namespace JoinDomain.Tests
 
             Field("txtComputer").Text = "no-such-pc.invalid";
             Assert.Equal(new[] { "no-such-pc.invalid is not responding" }, Click("btnPing"));
+            Assert.Equal(String.Empty, new Ping_Actions().cvtIpToName("no-such-pc.invalid"));
         }
 
         [Fact]
@@ -50,6 +52,7 @@ namespace JoinDomain.Tests
 
             Crypto_Actions crypt = new Crypto_Actions();
             Assert.Equal("Secret1", crypt.decryptString(Field("txtMachineKey").Text, crypt.sKey));
+            Assert.Equal(String.Empty, crypt.decryptString("not a key", crypt.sKey));
         }
     }
 }

@@ -62,24 +62,27 @@ namespace JoinDomain.Tests
         }
 
         [Fact]
-        public void UnjoinLeavesTheDomain()
+        public void UnjoinLeavesTheDomain_ThenSaysWhyNot()
         {
-            Field("txtComputer").Text = "PC1";
+            Field("txtComputer").Text = "127.10.20.30";
             Field("txtAdminPwd").Text = "LocalAdmin2";
 
-            Click("btnUnjoin");
-
+            Assert.Empty(Click("btnUnjoin"));
             Assert.Equal(String.Empty, State("//PC[@Name='PC1']/@Domain").Value);
+
+            Assert.Equal(new[] { "Could not unjoin 127.10.20.30 - error 2692" }, Click("btnUnjoin"));
         }
 
         [Fact]
-        public void RebootRebootsThePC()
+        public void RebootRebootsThePC_OrSaysWhyNot()
         {
             Field("txtComputer").Text = "127.0.0.1";
 
-            Click("btnReboot");
-
+            Assert.Empty(Click("btnReboot"));
             Assert.Equal("1", State("//PC[@Name='localhost']/@Reboots").Value);
+
+            Field("txtComputer").Text = "PC7";
+            Assert.Contains("0x800706BA", Assert.Single(Click("btnReboot")));
         }
 
         [Fact]
