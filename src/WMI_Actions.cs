@@ -40,21 +40,14 @@ namespace JoinDomain
         
         public void joinDomain(string Computer, string CompPwd, string Domain, string DomPwd, string UserName, bool JFlag, string OU)
         {
-            uint flag1 = 1;
-            uint flag2 = 2;
-            uint flag3 = 4;
-            uint flag4 = 16;
-            uint flag5 = 32;
-            uint flag6 = 64;
-            uint flag7 = 128;
-            uint flag8 = 256;
-            uint flag9 = 262144;
+            uint joinDomainFlag = 1;
+            uint acctCreateFlag = 2;
             uint value = 0;
 
             if (JFlag){
-                value = flag1;
+                value = joinDomainFlag;
             }else{
-                value = flag1 | flag2;
+                value = joinDomainFlag | acctCreateFlag;
             }
 
             try
@@ -164,8 +157,7 @@ namespace JoinDomain
         
         public void unjoinDomain(string Computer, string CompPwd)
         {
-            uint flag1 = 0;
-            uint value = flag1;
+            uint value = 0;
      
             try
             {
