@@ -10,14 +10,14 @@ namespace JoinDomain
 {
     class WMI_Actions
     {
-        private bool aFlag = false;
+        private bool accountExists = false;
         private string clearPwd = String.Empty;
         private string ad_move_dest = String.Empty;
 
         public bool joinFlag
         {
-            get { return aFlag; }
-            set { aFlag = value; }
+            get { return accountExists; }
+            set { accountExists = value; }
         }
 
         private static string escapeWql(string value)
@@ -282,8 +282,8 @@ namespace JoinDomain
 
                 if (result != null)
                 {
-                    DirectoryEntry copmuterAccount = result.GetDirectoryEntry();
-                    string DN = copmuterAccount.Properties["distinguishedName"].Value.ToString();
+                    DirectoryEntry computerAccount = result.GetDirectoryEntry();
+                    string DN = computerAccount.Properties["distinguishedName"].Value.ToString();
 
                     DirectoryEntry from = new DirectoryEntry("LDAP://" + DN);
                     DirectoryEntry to = new DirectoryEntry("LDAP://" + OU);
@@ -336,8 +336,8 @@ namespace JoinDomain
 
                 if (result != null)
                 {
-                    DirectoryEntry copmuterAccount = result.GetDirectoryEntry();
-                    string DN = copmuterAccount.Properties["distinguishedName"].Value.ToString();
+                    DirectoryEntry computerAccount = result.GetDirectoryEntry();
+                    string DN = computerAccount.Properties["distinguishedName"].Value.ToString();
 
                     DirectoryEntry from = new DirectoryEntry("LDAP://" + DN);
 
