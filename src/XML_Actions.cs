@@ -36,14 +36,13 @@ namespace JoinDomain
 
             doc.Load(myPath + "\\Settings.xml");
 
-            XmlNode enc_Machine_PWD = doc.SelectSingleNode("/Settings_Root/Account_Settings/machine_key");
             XmlNode ad_Node = doc.SelectSingleNode("/Settings_Root/AD_Settings/default_domain");
             Domain = ad_Node.InnerText;
             XmlNodeList OUNodes = doc.GetElementsByTagName("OU");
 
             foreach (XmlNode xn in OUNodes)
             {
-                returnHT.Add(xn.Attributes["Name"].Value.ToString(), xn.InnerText.ToString().Replace("\r\n","").Trim());
+                returnHT.Add(xn.Attributes["Name"].Value, xn.InnerText.Replace("\r\n","").Trim());
             }
 
             return returnHT;
@@ -80,7 +79,6 @@ namespace JoinDomain
 
         public string getOU(string Node_Attr)
         {
-            WMI_Actions wmiAction = new WMI_Actions();
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.Load(myPath + "\\Settings.xml");
